@@ -1,0 +1,11 @@
+using UnityEngine;
+
+using UnityEngine.SceneManagement;
+
+public class GoToMainMenu : MonoBehaviour {
+
+	public void OpenScene()
+    {
+        SceneManager.LoadScene("Menu");
+    }
+}
