@@ -115,6 +115,6 @@ public class GameEngine : MonoBehaviour
         _pc._gameMenu.DarkOUT();
         _stop = false;
         // Starts the first platform moving only after the game UI is up.
-        GetComponent<ActivatePlatform>()._starter.GetComponent<MovePlatform>()._moveIt = true;
+        GetComponent<Platform>()._starter.GetComponent<MovePlatform>()._moveIt = true;
     }
 }

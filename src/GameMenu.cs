@@ -69,7 +69,6 @@ public class GameMenu : MonoBehaviour
         tex.Apply();
 
         AndroidSocialGate.StartShareIntent ("", "", tex, twfb);
-        AndroidSocialGate.StartShareIntent ("", "", tex, twfb);
         Destroy(tex);
         // Keeps the share overlay shown for one second after sharing.
         yield return new WaitForSeconds(1);
