@@ -289,16 +289,15 @@ namespace UnityEngine
     public class Animator : Component
     {
         readonly Dictionary<string, object> parameters = new Dictionary<string, object>();
-        public void SetTrigger(string trigger) => Engine.Log(name + ": " + trigger);
-        public void SetBool(string parameter, bool value) => Set(parameter, value);
-        public void SetInteger(string parameter, int value) => Set(parameter, value);
+        public void SetTrigger(string trigger) => Set(trigger, true, trigger);
+        public void SetBool(string parameter, bool value) => Set(parameter, value, parameter + " = " + value);
+        public void SetInteger(string parameter, int value) => Set(parameter, value, parameter + " = " + value);
         public void SetFloat(string parameter, float value) => parameters[parameter] = value;
-        public int GetInteger(string parameter) => (int)parameters.GetValueOrDefault(parameter, 0);
 
-        void Set(string parameter, object value)
+        void Set(string parameter, object value, string shown)
         {
             parameters[parameter] = value;
-            Engine.Log(name + ": " + parameter + " = " + value);
+            Engine.Log(name + ": " + shown);
         }
     }
 

@@ -111,6 +111,8 @@ public class Jobs
         Assert.DoesNotContain(Engine.lines.SkipWhile(l => l != "scene Game"), l => l.StartsWith("sound"));
 
         Engine.Load("Menu");
+        Type("wait 0.02");
+        Assert.Contains("MainMenu.soundToogle: off", Host.Show());
         Type("send MainMenu SoundONOFF", "send MainMenu MusicONOFF");
         Assert.True(Said("sound MainMenu.buttonSound") && Said("sound MainMenu.music"));
         Engine.Load("Game");
@@ -381,18 +383,12 @@ public class Jobs
         Assert.True(Said("Sero: Hit") && cizer._fireParticle.activeSelf);
     }
 
-    /// <summary>A run of 100 m or more, powered up to get there sooner, in region 1, ended by the wall.</summary>
-    static void LongRunCrashes()
-    {
-        Type("wait 0.2", "touch Misket", "wait 6", "touch Wall", "wait 2");
-    }
-
     [Fact]
     public void GameOverOffersTheVideoToContinueSharesAndShowsTheBoard()
     {
         Host.Start("Game");
         PlayerPrefs.SetInt("Region", 1);
-        LongRunCrashes();
+        Type("wait 0.2", "touch Misket", "wait 6", "touch Wall", "wait 2");
         int meter = Find<PlayerController>("Sero")._meter;
         Assert.True(meter >= 100);
         Type("send GameMenu PlayAgain");
@@ -420,34 +416,22 @@ public class Jobs
     }
 
     [Theory]
-    [InlineData(1, false, true)]
-    [InlineData(0, false, false)]
-    [InlineData(1, true, false)]
-    public void TheVideoIsOfferedOnlyInRegionOneWhenReadyAndOncePerRun(int region, bool continued, bool offered)
+    [InlineData(1, false, true, true, true)]
+    [InlineData(0, false, true, true, false)]
+    [InlineData(1, true, true, true, false)]
+    [InlineData(1, false, false, true, false)]
+    [InlineData(1, false, true, false, false)]
+    public void TheVideoIsOfferedForALongRunInRegionOneWhenReadyAndOncePerRun(int region, bool continued, bool adReady, bool longRun, bool offered)
     {
         Host.Start("Game");
         PlayerPrefs.SetInt("Region", region);
         PlayerPrefs.SetInt("StartMeter", continued ? 1 : 0);
-        LongRunCrashes();
+        Advertisement.ready = adReady;
+        Type("wait 0.2", longRun ? "touch Misket" : "wait 0", "wait 6", "touch Wall", "wait 2");
+        Assert.Equal(longRun, Find<PlayerController>("Sero")._meter >= 100);
         Type("send GameMenu PlayAgain", "wait 1");
         Assert.Equal(offered, Host.Show().Any(l => l.StartsWith("WatchText")));
         Assert.Equal(offered ? 1 : 2, Count("scene Game"));
-    }
-
-    [Fact]
-    public void AShortRunOrNoAdRestartsAtOnce()
-    {
-        Host.Start("Game");
-        PlayerPrefs.SetInt("Region", 1);
-        Type("wait 0.2", "touch Wall", "wait 2", "send GameMenu PlayAgain", "wait 1");
-        Assert.True(Said("scene Game"));
-
-        Host.Start("Game");
-        PlayerPrefs.SetInt("Region", 1);
-        Advertisement.ready = false;
-        LongRunCrashes();
-        Type("send GameMenu PlayAgain", "wait 1");
-        Assert.True(Said("scene Game"));
     }
 
     [Theory]
