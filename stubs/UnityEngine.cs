@@ -188,7 +188,7 @@ namespace UnityEngine
                 return;
             foreach (var behaviour in GetComponents<MonoBehaviour>())
             {
-                if (behaviour.on == on || (!on && !behaviour.awake))
+                if (behaviour.on == on)
                     continue;
                 behaviour.on = on;
                 if (on && !behaviour.awake)
@@ -357,7 +357,7 @@ namespace UnityEngine
     /// </summary>
     public static class Engine
     {
-        public const float frameTime = 0.02f;
+        const float frameTime = 0.02f;
         public static readonly List<GameObject> objects = new List<GameObject>();
         public static readonly List<string> lines = new List<string>();
         public static bool quit;
@@ -421,7 +421,7 @@ namespace UnityEngine
             routines.Clear();
         }
 
-        public static T Singleton<T>() where T : new()
+        internal static T Singleton<T>() where T : new()
         {
             if (!singletons.TryGetValue(typeof(T), out var instance))
                 singletons[typeof(T)] = instance = new T();
