@@ -38,12 +38,10 @@ public class iTween : MonoBehaviour
         var tween = target.AddComponent<iTween>();
         tween.kind = kind;
         tween.args = args;
-        tween.time = Number("time", 1);
-        tween.delay = Number("delay", 0);
+        tween.time = tween.Number("time", 1);
+        tween.delay = tween.Number("delay", 0);
         tween.ease = args["easetype"] is string name ? Enum.Parse<EaseType>(name) : (EaseType?)args["easetype"];
         tween.pingPong = args["looptype"] is LoopType.pingPong;
-
-        float Number(string key, float fallback) => args.ContainsKey(key) ? Convert.ToSingle(args[key]) : fallback;
     }
 
     Vector3 Value
@@ -70,7 +68,7 @@ public class iTween : MonoBehaviour
             begun = true;
             from = Value;
             var goal = args[kind] is Vector3 given ? given : from;
-            to = new Vector3(Axis("x", goal.x), Axis("y", goal.y), Axis("z", goal.z));
+            to = new Vector3(Number("x", goal.x), Number("y", goal.y), Number("z", goal.z));
         }
         float t = Mathf.Clamp01((elapsed - delay) / time);
         Value = from + (to - from) * Ease(ease, t);
@@ -85,7 +83,7 @@ public class iTween : MonoBehaviour
             enabled = false;
     }
 
-    float Axis(string key, float fallback) => args.ContainsKey(key) ? Convert.ToSingle(args[key]) : fallback;
+    float Number(string key, float fallback) => args.ContainsKey(key) ? Convert.ToSingle(args[key]) : fallback;
 
     static float Ease(EaseType? ease, float t)
     {
