@@ -188,18 +188,18 @@ public class PlayerController : MonoBehaviour {
 
 		if(_tutun)
 		{
-			transform.parent.Translate (0, -2 * Time.fixedDeltaTime, 0);
+			transform.parent.Translate (0, -2 * Time.deltaTime, 0);
 		}
 			
 		// Nudges the rig back towards x = 0 at 1 unit/s from either side.
 		if(transform.parent.position.x < 0)
 		{
-			transform.parent.Translate (1 * Time.fixedDeltaTime, 0, 0);
+			transform.parent.Translate (1 * Time.deltaTime, 0, 0);
 		}
 
 		if(transform.parent.position.x > 0)
 		{
-			transform.parent.Translate (-1 * Time.fixedDeltaTime, 0, 0);
+			transform.parent.Translate (-1 * Time.deltaTime, 0, 0);
 		}
 		
 
