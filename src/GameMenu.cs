@@ -30,9 +30,7 @@ public class GameMenu : MonoBehaviour
     {
         _shareScreen.localScale = Vector3.zero;
         _watchScreen.localScale = Vector3.zero;
-        index = Languages
-            .languages.FindIndex(x => x == Application
-                    .systemLanguage.ToString());
+        index = Languages.languages.FindIndex(x => x == Application.systemLanguage.ToString());
         if (index == -1)
             index = 1;
     }
