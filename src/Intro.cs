@@ -25,8 +25,8 @@ public class Intro : MonoBehaviour
         {
             SA_Singleton<GooglePlayConnection>.Instance.Connect();
         }
-        StartApp.StartAppWrapper.init();
-        StartApp.StartAppWrapper.loadAd();
+        StartAppWrapper.init();
+        StartAppWrapper.loadAd();
         _anim = GetComponent<Animator>();
         StartCoroutine(PlayIntro());
     }

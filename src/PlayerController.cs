@@ -78,7 +78,7 @@ public class PlayerController : MonoBehaviour {
 					if(!_onGround)
 					{
 						_rigid.velocity = Vector3.zero;
-						_rigid.AddForce(new Vector3(0, -_force * UnityEngine.Time.fixedDeltaTime, 0), ForceMode.Impulse);
+						_rigid.AddForce(new Vector3(0, -_force * Time.fixedDeltaTime, 0), ForceMode.Impulse);
 					}
 				}else
 				{
@@ -102,7 +102,7 @@ public class PlayerController : MonoBehaviour {
 					}else
 					{
 						_rigid.velocity = Vector3.zero;
-						_rigid.AddForce(new Vector3(0, -_force * UnityEngine.Time.fixedDeltaTime, 0), ForceMode.Impulse);
+						_rigid.AddForce(new Vector3(0, -_force * Time.fixedDeltaTime, 0), ForceMode.Impulse);
 						_sc.PlaySound (_sc._force);
 					}
 				}
@@ -125,7 +125,7 @@ public class PlayerController : MonoBehaviour {
 						// player leaves the ground.
 						StartCoroutine (Onground ());
 						_rigid.velocity = Vector3.zero;
-						_rigid.AddForce(new Vector3(0, _force * UnityEngine.Time.fixedDeltaTime, 0), ForceMode.Impulse);
+						_rigid.AddForce(new Vector3(0, _force * Time.fixedDeltaTime, 0), ForceMode.Impulse);
 					}
 				}else
 				{
@@ -135,7 +135,7 @@ public class PlayerController : MonoBehaviour {
 						_anim.SetInteger ("State", 2);
 						_sc.PlaySound (_sc._jumps [UnityEngine.Random.Range(0, _sc._jumps.Length)]);
 						_rigid.velocity = Vector3.zero;
-						_rigid.AddForce(new Vector3(0, _force * UnityEngine.Time.fixedDeltaTime, 0), ForceMode.Impulse);
+						_rigid.AddForce(new Vector3(0, _force * Time.fixedDeltaTime, 0), ForceMode.Impulse);
 					}
 					if(_tutun)
 					{
@@ -146,7 +146,7 @@ public class PlayerController : MonoBehaviour {
 						_sc.PlaySound (_sc._tutunJump);
 						_rigid.velocity = Vector3.zero;
 						// Jumping off a helper gives 75% of the normal jump force.
-						_rigid.AddForce(new Vector3(0, _force * .75f * UnityEngine.Time.fixedDeltaTime, 0), ForceMode.Impulse);
+						_rigid.AddForce(new Vector3(0, _force * .75f * Time.fixedDeltaTime, 0), ForceMode.Impulse);
 					}
 				}
 				
@@ -279,7 +279,7 @@ public class PlayerController : MonoBehaviour {
 		if(transform.parent.position.y > 20)
 		{
 			_rigid.velocity = Vector3.zero;
-			_rigid.AddForce(new Vector3(0, -2000 * UnityEngine.Time.fixedDeltaTime, 0), ForceMode.Impulse);
+			_rigid.AddForce(new Vector3(0, -2000 * Time.fixedDeltaTime, 0), ForceMode.Impulse);
 		}
 	}
 
