@@ -45,16 +45,16 @@ public class GameMenu : MonoBehaviour
         _shareScreen.localScale = Vector3.one;
         // The string passed to the share intent chooses the target app ("facebook.katana" or
         // "twi").
-        StartCoroutine(PostFBScreenshot("facebook.katana"));
+        StartCoroutine(PostScreenshot("facebook.katana"));
     }
 
     public void TwitterShare()
     {
         _shareScreen.localScale = Vector3.one;
-        StartCoroutine(PostFBScreenshot("twi"));
+        StartCoroutine(PostScreenshot("twi"));
     }
 
-    IEnumerator PostFBScreenshot(string twfb)
+    IEnumerator PostScreenshot(string twfb)
     {
 
         // Waits for the end of the frame so ReadPixels copies a fully rendered screen.
