@@ -7,10 +7,10 @@ using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-/// <summary>One test a job of the game, typed into the host as a player would, then the rules the jobs rest on.</summary>
-public class Jobs
+/// <summary>One test for each thing the game does, typed into the host as a player would, then the rules they rest on.</summary>
+public class GameTests
 {
-    public Jobs() => Environment.SetEnvironmentVariable("LANG", "en_US.UTF-8");
+    public GameTests() => Environment.SetEnvironmentVariable("LANG", "en_US.UTF-8");
 
     static void Type(params string[] commands)
     {
